@@ -124,7 +124,7 @@ namespace RightFrom
 		{
 			if (oNS != null)
 			{
-				Marshal.ReleaseComObject(oNS);
+				if (Marshal.IsComObject(oNS)) Marshal.ReleaseComObject(oNS);
 			}
 			try
 			{
@@ -189,9 +189,9 @@ namespace RightFrom
 									oMailItem.BodyFormat = oOlBodyFormat;
 								}
 							}
-							if (oFolder != null) Marshal.ReleaseComObject(oFolder);
-							if (oExplorer != null) Marshal.ReleaseComObject(oExplorer);
-							Marshal.ReleaseComObject(oAccount);
+							if (oFolder != null && Marshal.IsComObject(oFolder)) Marshal.ReleaseComObject(oFolder);
+							if (oExplorer != null && Marshal.IsComObject(oExplorer)) Marshal.ReleaseComObject(oExplorer);
+							if (Marshal.IsComObject(oAccount)) Marshal.ReleaseComObject(oAccount);
 						}
 					}
 				}
@@ -214,11 +214,11 @@ namespace RightFrom
 							{
 								oRecip.Delete();
 							}
-							Marshal.ReleaseComObject(oRecip);
+							if (Marshal.IsComObject(oRecip)) Marshal.ReleaseComObject(oRecip);
 						}
 					}
 				}
-				Marshal.ReleaseComObject(oRecips);
+				if (Marshal.IsComObject(oRecips)) Marshal.ReleaseComObject(oRecips);
 			}
 		}
 		private Boolean GetFrom(Outlook.MAPIFolder oFolder, String sSigValueName, String SendUsingAccDisplayName, out String sSigName, out String sSentOnBehalfOfName, out String sDefSigName)
@@ -371,6 +371,32 @@ namespace RightFrom
 			}
 			return unicodeString.Trim();
 		}
+		private void ReplaceSig(Word.Document oWordDoc, String sSigName, Boolean bIsReply)
+		{
+			if (oWordDoc != null && !string.IsNullOrEmpty(sSignaturesFolder))
+			{
+				String sSigFile = Path.Combine(sSignaturesFolder, sSigName + ".txt");
+				if (File.Exists(sSigFile))
+				{
+					//Replace the signature that Outlook put in, else put it above the quoted text of a reply or at the end.
+					Object oBookmarkName = "_MailAutoSig";
+					Word.Range oRange;
+					if (oWordDoc.Bookmarks.Exists("_MailAutoSig"))
+					{
+						oRange = oWordDoc.Bookmarks.Item(ref oBookmarkName).Range;
+					}
+					else
+					{
+						oRange = oWordDoc.Content;
+						Object oDirection = bIsReply ? Word.WdCollapseDirection.wdCollapseStart : Word.WdCollapseDirection.wdCollapseEnd;
+						oRange.Collapse(ref oDirection);
+					}
+					oRange.Text = File.ReadAllText(sSigFile, System.Text.Encoding.Unicode).Trim();
+					Object oSigRange = oRange;
+					oWordDoc.Bookmarks.Add("_MailAutoSig", ref oSigRange);
+				}
+			}
+		}
 
         private void AddinModule_OnSendMessage(object sender, ADXSendMessageEventArgs e)
         {
@@ -394,7 +420,7 @@ namespace RightFrom
                                 oFolder = oExplorer.CurrentFolder;
                             }
                             catch { }
-                            if (oExplorer != null) Marshal.ReleaseComObject(oExplorer);
+                            if (oExplorer != null && Marshal.IsComObject(oExplorer)) Marshal.ReleaseComObject(oExplorer);
                             String sConvIndex = oMailItem.ConversationIndex;
                             Boolean bIsReply = !(String.IsNullOrEmpty(sConvIndex)) && sConvIndex.Trim().Length > 10;
                             if (bIsReply)

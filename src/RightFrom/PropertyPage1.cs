@@ -172,7 +172,7 @@ namespace RightFrom
             txtBox.Text = "";
             if (!String.IsNullOrEmpty(sName) && (String.Compare(PropertyPage1.sNone, sName, true) != 0))
             {
-                string path = PropertyPage1.sSignaturesFolder + "\\" + sName + ".txt";
+                string path = Path.Combine(PropertyPage1.sSignaturesFolder, sName + ".txt");
                 if (File.Exists(path))
                 {
                     lbl.Text = sName;
