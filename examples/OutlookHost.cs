@@ -26,7 +26,7 @@ namespace RightFrom.Example
 
 		public readonly Outlook._Application oOutlook = new Outlook._Application { Version = "16.0.0.0" };
 		public readonly Outlook.Account oAccount = new Outlook.Account { DisplayName = "dana@example.com" };
-		public readonly Outlook.MAPIFolder oInbox = new Outlook.MAPIFolder { Name = "Inbox", Store = new Outlook.Store { DisplayName = "dana@example.com", StoreID = "0000000038A1BB1005E5101AA1BB08002B2A56C2", ExchangeStoreType = Outlook.OlExchangeStoreType.olPrimaryExchangeMailbox } };
+		public readonly Outlook.MAPIFolder oInbox = new Outlook.MAPIFolder { Name = "Inbox", Store = new Outlook.Store { DisplayName = "dana@example.com", StoreID = "0000000001A2B3C4D5E6F708", ExchangeStoreType = Outlook.OlExchangeStoreType.olPrimaryExchangeMailbox } };
 		public readonly Outlook.MAPIFolder oOwnerInbox = new Outlook.MAPIFolder { Name = "Inbox - Owen Owner", Store = new Outlook.Store { DisplayName = "Owen Owner", StoreID = BitConverter.ToString(abOwnerRecordKey).Replace("-", "").ToLower(), ExchangeStoreType = Outlook.OlExchangeStoreType.olAdditionalExchangeMailbox } };
 		public readonly AddinModule oModule = new AddinModule();
 
@@ -124,13 +124,18 @@ namespace RightFrom.Example
 			return oDialog;
 		}
 
+		public static String[] RecipientNames(Outlook.MailItem oItem)
+		{
+			return Enumerable.Range(1, oItem.Recipients.Count).Select(i => oItem.Recipients[i].Name).ToArray();
+		}
+
 		private static void Print(String sTitle, (Outlook.MailItem oItem, Word.Document oBody) oMessage)
 		{
 			Console.WriteLine(sTitle);
 			Console.WriteLine("  From (SentOnBehalfOfName): " + oMessage.oItem.SentOnBehalfOfName);
 			Console.WriteLine("  Account: " + oMessage.oItem.SendUsingAccount.DisplayName);
 			Console.WriteLine("  Subject: " + oMessage.oItem.Subject);
-			Console.WriteLine("  Recipients: " + String.Join("; ", Enumerable.Range(1, oMessage.oItem.Recipients.Count).Select(i => oMessage.oItem.Recipients[i].Name)));
+			Console.WriteLine("  Recipients: " + String.Join("; ", RecipientNames(oMessage.oItem)));
 			Console.WriteLine("  Body:\n    " + oMessage.oBody.Content.Text.Replace("\r\n", "\r").Replace("\r", "\n    ") + "\n");
 		}
 

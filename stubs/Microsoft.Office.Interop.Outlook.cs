@@ -40,7 +40,7 @@ namespace Microsoft.Office.Interop.Outlook
 	}
 	public class NameSpace : _NameSpace { }
 
-	public class Items<T>
+	public class OutlookCollection<T>
 	{
 		internal readonly List<T> lItems = new List<T>();
 		public Int32 Count { get { return lItems.Count; } }
@@ -56,7 +56,7 @@ namespace Microsoft.Office.Interop.Outlook
 	{
 		public String DisplayName { get; set; } = String.Empty;
 	}
-	public class Accounts : Items<Account> { }
+	public class Accounts : OutlookCollection<Account> { }
 
 	public class Store
 	{
@@ -77,7 +77,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public String Name { get; set; } = String.Empty;
 		public void Delete() { oRecipients.lItems.Remove(this); }
 	}
-	public class Recipients : Items<Recipient>
+	public class Recipients : OutlookCollection<Recipient>
 	{
 		public Recipient Add(String Name) { return Add(new Recipient { Name = Name, oRecipients = this }); }
 	}
@@ -101,7 +101,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public Object CurrentItem { get; set; }
 		public Object WordEditor { get; set; }
 	}
-	public class Inspectors : Items<Inspector>
+	public class Inspectors : OutlookCollection<Inspector>
 	{
 		public event Action<Inspector> NewInspector;
 		// The host side: Outlook opens an item in a window of its own, which becomes the active one.

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -32,11 +31,6 @@ namespace RightFrom.Tests
 	{
 		private readonly OutlookHost oHost;
 		public JobTests(OutlookFixture oFixture) { oHost = oFixture.oHost; }
-
-		private static String[] Names(Outlook.MailItem oItem)
-		{
-			return Enumerable.Range(1, oItem.Recipients.Count).Select(i => oItem.Recipients[i].Name).ToArray();
-		}
 
 		[Fact]
 		public void RegisterWritesTheKeyThatOfficeLoadsAndUnregisterRemovesIt()
@@ -85,7 +79,7 @@ namespace RightFrom.Tests
 		public void ReplyLeavesOutTheOwnerAndPutsTheReplySignatureAboveTheQuotedText()
 		{
 			var (oItem, oBody) = oHost.Reply(oHost.oOwnerInbox, "Carl Customer", "Owen Owner");
-			Assert.Equal(new[] { "Carl Customer" }, Names(oItem));
+			Assert.Equal(new[] { "Carl Customer" }, OutlookHost.RecipientNames(oItem));
 			Assert.Equal("RightFrom DEMO VERSION RE: Budget", oItem.Subject);
 			Assert.Equal("Dana, for Owen Owner\r" + OutlookHost.sQuoted, oBody.Content.Text);
 		}
@@ -94,14 +88,14 @@ namespace RightFrom.Tests
 		public void ReplyWithoutTheOwnerAmongItsRecipientsKeepsThemAll()
 		{
 			var (oItem, _) = oHost.Reply(oHost.oOwnerInbox, "Carl Customer", "Erin Extra");
-			Assert.Equal(new[] { "Carl Customer", "Erin Extra" }, Names(oItem));
+			Assert.Equal(new[] { "Carl Customer", "Erin Extra" }, OutlookHost.RecipientNames(oItem));
 		}
 
 		[Fact]
 		public void InlineReplyLeavesOutTheOwnerAndPutsTheReplySignatureAboveTheQuotedText()
 		{
 			var (oItem, oBody) = oHost.InlineReply(oHost.oOwnerInbox, "Owen Owner", "Carl Customer");
-			Assert.Equal(new[] { "Carl Customer" }, Names(oItem));
+			Assert.Equal(new[] { "Carl Customer" }, OutlookHost.RecipientNames(oItem));
 			Assert.Equal("RightFrom DEMO VERSION RE: Budget", oItem.Subject);
 			Assert.Equal("Dana, for Owen Owner\r" + OutlookHost.sQuoted, oBody.Content.Text);
 		}
@@ -122,11 +116,11 @@ namespace RightFrom.Tests
 			Assert.Throws<ObjectDisposedException>(() => oModule.rkey937.GetValueNames());
 		}
 
-		// Dana opens the options page, moves onto Owen's mailbox and picks sSigName in the combo box sCombo.
 		private static T Find<T>(Form oDialog, String sName) where T : Control
 		{
 			return (T)oDialog.Controls.Find(sName, true)[0];
 		}
+		// On the open options page, Dana moves onto Owen's mailbox with the keyboard and picks sSigName in sCombo.
 		private static void Choose(Form oDialog, String sCombo, String sSigName)
 		{
 			ListView oList = Find<ListView>(oDialog, "ListViewAdditionalMailboxes");
