@@ -90,30 +90,29 @@ namespace RightFrom.Example
 			oOutlook.ActiveExplorer().CurrentFolder = oFolder;
 			Outlook.MailItem oReceived = new Outlook.MailItem { EntryID = "00000000A1B2C3D4E5F6", Sent = true, Subject = "Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F6071829304", Parent = oFolder };
 			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReceived, WordEditor = new Word.Document(sQuoted) });
-			Outlook.MailItem oItem = ReplyItem(asRecipients);
-			Word.Document oBody = new Word.Document("\r" + sQuoted);
-			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oItem, WordEditor = oBody });
-			return (oItem, oBody);
+			var oReply = ReplyTo(asRecipients);
+			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReply.oItem, WordEditor = oReply.oBody });
+			return oReply;
 		}
 
 		// In oFolder, Dana replies to asRecipients in the reading pane.
 		public (Outlook.MailItem oItem, Word.Document oBody) InlineReply(Outlook.MAPIFolder oFolder, params String[] asRecipients)
 		{
 			oOutlook.ActiveExplorer().CurrentFolder = oFolder;
-			Outlook.MailItem oItem = ReplyItem(asRecipients);
-			Word.Document oBody = new Word.Document("\r" + sQuoted);
-			oOutlook.ActiveExplorer().ReplyInline(oItem, oBody);
-			return (oItem, oBody);
+			var oReply = ReplyTo(asRecipients);
+			oOutlook.ActiveExplorer().ReplyInline(oReply.oItem, oReply.oBody);
+			return oReply;
 		}
 
-		private Outlook.MailItem ReplyItem(String[] asRecipients)
+		// A reply to all of asRecipients, its body the quoted message under an empty line.
+		private (Outlook.MailItem oItem, Word.Document oBody) ReplyTo(String[] asRecipients)
 		{
 			Outlook.MailItem oItem = new Outlook.MailItem { Subject = "RE: Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293040000012345", SendUsingAccount = oAccount };
 			foreach (String sName in asRecipients)
 			{
 				oItem.Recipients.Add(sName);
 			}
-			return oItem;
+			return (oItem, new Word.Document("\r" + sQuoted));
 		}
 
 		// Outlook's Options dialog, with the add-in's page as it has it: PageType made into a page, PageTitle as its title.

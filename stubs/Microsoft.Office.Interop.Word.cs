@@ -19,7 +19,7 @@ namespace Microsoft.Office.Interop.Word
 
 	public class Range
 	{
-		internal readonly Document oDocument;
+		private readonly Document oDocument;
 		internal Int32 iStart, iEnd;
 		internal Range(Document oDocument, Int32 iStart, Int32 iEnd)
 		{
@@ -27,6 +27,7 @@ namespace Microsoft.Office.Interop.Word
 			this.iStart = iStart;
 			this.iEnd = iEnd;
 		}
+		internal Range Duplicate() { return new Range(oDocument, iStart, iEnd); }
 		public String Text
 		{
 			get { return oDocument.sText.Substring(iStart, iEnd - iStart); }
@@ -46,7 +47,7 @@ namespace Microsoft.Office.Interop.Word
 	public class Bookmark
 	{
 		internal Range oRange;
-		public Range Range { get { return new Range(oRange.oDocument, oRange.iStart, oRange.iEnd); } }
+		public Range Range { get { return oRange.Duplicate(); } }
 	}
 
 	public class Bookmarks
@@ -56,8 +57,7 @@ namespace Microsoft.Office.Interop.Word
 		public Bookmark Item(ref Object Index) { return dBookmarks[(String)Index]; }
 		public Bookmark Add(String Name, ref Object Range)
 		{
-			Range oRange = (Range)Range;
-			return dBookmarks[Name] = new Bookmark { oRange = new Range(oRange.oDocument, oRange.iStart, oRange.iEnd) };
+			return dBookmarks[Name] = new Bookmark { oRange = ((Range)Range).Duplicate() };
 		}
 		// Text from iFrom on has moved by iBy characters.
 		internal void Move(Int32 iFrom, Int32 iBy)
