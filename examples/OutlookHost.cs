@@ -48,7 +48,7 @@ namespace RightFrom.Example
 				oKey.SetValue("Service UID", abServiceUID);
 				oKey.SetValue("Account Name", "dana@example.com");
 				oKey.SetValue("Delivery Store EntryID", Encoding.ASCII.GetBytes("dana@example.com"));
-				oKey.SetValue("New Signature", "Dana");
+				oKey.SetValue("New Signature", Encoding.Unicode.GetBytes("Dana\0"));
 			}
 			using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Office\16.0\Common\General"))
 			{
@@ -76,7 +76,7 @@ namespace RightFrom.Example
 		public (Outlook.MailItem oItem, Word.Document oBody) NewMessage(Outlook.MAPIFolder oFolder, Outlook.Account oSendUsing)
 		{
 			oOutlook.ActiveExplorer().CurrentFolder = oFolder;
-			Outlook.MailItem oItem = new Outlook.MailItem { SendUsingAccount = oSendUsing };
+			Outlook.MailItem oItem = new Outlook.MailItem { ConversationIndex = "01DA5B2D0E1F2A3B4C5D6E7F8091A2B3C4D5E6F70819", SendUsingAccount = oSendUsing };
 			Word.Document oBody = new Word.Document(sDanaSig);
 			Object oSig = oBody.Content;
 			oBody.Bookmarks.Add("_MailAutoSig", ref oSig);
@@ -88,7 +88,7 @@ namespace RightFrom.Example
 		public (Outlook.MailItem oItem, Word.Document oBody) Reply(Outlook.MAPIFolder oFolder, params String[] asRecipients)
 		{
 			oOutlook.ActiveExplorer().CurrentFolder = oFolder;
-			Outlook.MailItem oReceived = new Outlook.MailItem { EntryID = "00000000A1B2C3D4E5F6", Sent = true, Subject = "Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F6071829304", Parent = oFolder };
+			Outlook.MailItem oReceived = new Outlook.MailItem { EntryID = "00000000A1B2C3D4E5F6", Sent = true, Subject = "Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293A4B5C6D7E8F90A1B2C3D4E", Parent = oFolder };
 			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReceived, WordEditor = new Word.Document(sQuoted) });
 			var oReply = ReplyTo(asRecipients);
 			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReply.oItem, WordEditor = oReply.oBody });
@@ -107,7 +107,7 @@ namespace RightFrom.Example
 		// A reply to all of asRecipients, its body the quoted message under an empty line.
 		private (Outlook.MailItem oItem, Word.Document oBody) ReplyTo(String[] asRecipients)
 		{
-			Outlook.MailItem oItem = new Outlook.MailItem { Subject = "RE: Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293040000012345", SendUsingAccount = oAccount };
+			Outlook.MailItem oItem = new Outlook.MailItem { Subject = "RE: Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293A4B5C6D7E8F90A1B2C3D4E0000012345", SendUsingAccount = oAccount };
 			foreach (String sName in asRecipients)
 			{
 				oItem.Recipients.Add(sName);

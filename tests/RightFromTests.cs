@@ -161,6 +161,10 @@ namespace RightFrom.Tests
 				Choose(oDialog, "comboBox2", "(none)");
 				Assert.Equal("\0", OwnersSignature("Reply-Forward Signature"));
 				Choose(oDialog, "comboBox2", "Owen Reply");
+				// The preview then shows the account's own signature, which Outlook keeps as binary.
+				Choose(oDialog, "comboBox1", "(none)");
+				Assert.Equal(OutlookHost.sDanaSig, Find<TextBox>(oDialog, "Text2").Text);
+				Choose(oDialog, "comboBox1", "Owen New");
 			}
 		}
 	}

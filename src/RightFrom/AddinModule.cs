@@ -308,7 +308,7 @@ namespace RightFrom
                                                                                             {
                                                                                                 bFinalBreak = true;
                                                                                                 sSigName = sTempSigName;
-                                                                                                sDefSigName = (String)rkeyServiceUID.GetValue(sSigValueName, String.Empty);
+                                                                                                sDefSigName = GetUnicodeStringFromBinaryValue(sSigValueName, rkeyServiceUID);
                                                                                                 bFound = true;
                                                                                                 rkeyServiceUID.Close();
                                                                                                 break;
@@ -422,7 +422,7 @@ namespace RightFrom
                             catch { }
                             if (oExplorer != null && Marshal.IsComObject(oExplorer)) Marshal.ReleaseComObject(oExplorer);
                             String sConvIndex = oMailItem.ConversationIndex;
-                            Boolean bIsReply = !(String.IsNullOrEmpty(sConvIndex)) && sConvIndex.Trim().Length > 10;
+                            Boolean bIsReply = !(String.IsNullOrEmpty(sConvIndex)) && sConvIndex.Trim().Length > 44;
                             if (bIsReply)
                             {
                                 sSigValueName = sRFS;

@@ -360,10 +360,10 @@ namespace RightFrom
                                                                         sReplyForwardAccount = PropertyPage1.sNone;
 
                                                                         if (names2.Contains(PropertyPage1.sNS, StringComparer.OrdinalIgnoreCase))
-                                                                            sDefaultAccount = rkey_UIDs2.GetValue(PropertyPage1.sNS, PropertyPage1.sNone) as string;
+                                                                            sDefaultAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sNS, rkey_UIDs2);
 
                                                                         if (names2.Contains(PropertyPage1.sRFS, StringComparer.OrdinalIgnoreCase))
-                                                                            sReplyForwardAccount = rkey_UIDs2.GetValue(PropertyPage1.sRFS, PropertyPage1.sNone) as string;
+                                                                            sReplyForwardAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sRFS, rkey_UIDs2);
 
                                                                         sli1 = account_name2 + divider +
                                                                         sDefaultAccount + divider +
