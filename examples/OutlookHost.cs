@@ -20,6 +20,8 @@ namespace RightFrom.Example
 		public const String sProfileKey = @"Software\Microsoft\Office\16.0\Outlook\Profiles\Outlook";
 		public const String sOwnerKey = sProfileKey + @"\3517ad1c1b6a4d4cb3c8f2a7e0d9b415";
 		public const String sDanaSig = "Dana Delegate\r\nFinance";
+		// The Budget conversation's index: Outlook's 22-byte header, to which each reply adds a 5-byte block.
+		private const String sBudgetIndex = "01DA5B2C3D4E5F60718293A4B5C6D7E8F90A1B2C3D4E";
 		public const String sQuoted = "-----Original Message-----\rFrom: Carl Customer\rTo: Owen Owner\rSubject: Budget\r\rCould you send the figures?";
 		private static readonly Byte[] abServiceUID = Guid.Parse("5d2e8f3a-9b41-4c6e-a0d7-1f3b5c7e9a24").ToByteArray();
 		private static readonly Byte[] abOwnerRecordKey = Guid.Parse("c4a1e7b2-3d58-4f90-8e6a-b2d4f6a8c0e1").ToByteArray();
@@ -88,7 +90,7 @@ namespace RightFrom.Example
 		public (Outlook.MailItem oItem, Word.Document oBody) Reply(Outlook.MAPIFolder oFolder, params String[] asRecipients)
 		{
 			oOutlook.ActiveExplorer().CurrentFolder = oFolder;
-			Outlook.MailItem oReceived = new Outlook.MailItem { EntryID = "00000000A1B2C3D4E5F6", Sent = true, Subject = "Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293A4B5C6D7E8F90A1B2C3D4E", Parent = oFolder };
+			Outlook.MailItem oReceived = new Outlook.MailItem { EntryID = "00000000A1B2C3D4E5F6", Sent = true, Subject = "Budget", ConversationTopic = "Budget", ConversationIndex = sBudgetIndex, Parent = oFolder };
 			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReceived, WordEditor = new Word.Document(sQuoted) });
 			var oReply = ReplyTo(asRecipients);
 			oOutlook.Inspectors.Add(new Outlook.Inspector { CurrentItem = oReply.oItem, WordEditor = oReply.oBody });
@@ -107,7 +109,7 @@ namespace RightFrom.Example
 		// A reply to all of asRecipients, its body the quoted message under an empty line.
 		private (Outlook.MailItem oItem, Word.Document oBody) ReplyTo(String[] asRecipients)
 		{
-			Outlook.MailItem oItem = new Outlook.MailItem { Subject = "RE: Budget", ConversationTopic = "Budget", ConversationIndex = "01DA5B2C3D4E5F60718293A4B5C6D7E8F90A1B2C3D4E0000012345", SendUsingAccount = oAccount };
+			Outlook.MailItem oItem = new Outlook.MailItem { Subject = "RE: Budget", ConversationTopic = "Budget", ConversationIndex = sBudgetIndex + "0000012345", SendUsingAccount = oAccount };
 			foreach (String sName in asRecipients)
 			{
 				oItem.Recipients.Add(sName);
