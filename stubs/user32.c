@@ -1,5 +1,5 @@
 /* Stand-in for Windows' user32.dll, which Mono on Linux does not have: only RegisterWindowMessage,
-   which src/MyRightFrom/Win32Api.cs declares. The build compiles it with gcc into libuser32.so beside
+   which src/RightFrom/Win32Api.cs declares. The build compiles it with gcc into libuser32.so beside
    the assemblies, where Mono looks for user32.dll. The name is UTF-16; the same name in any case
    gives the same number, and numbers count from 0xC000 up, as Windows gives them. */
 #include <stdint.h>
