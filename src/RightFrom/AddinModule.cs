@@ -250,9 +250,9 @@ namespace RightFrom
 								{
 									String sData = String.Empty;
 									String sRecordKey;
-									String sRuleFlags;
-									String sOOFDGUID;
-									String sAutoReplyEnabled;
+									String sMailboxUIDHex;
+									String sType;
+									String sMailboxName;
 									rkeyTemp = null;
 									rkeyTemp = rkey1.OpenSubKey(subkey);
 									if (rkeyTemp != null)
@@ -266,19 +266,19 @@ namespace RightFrom
                                                     rkeyTempValueSubKeyNames.Contains("01023d0c", StringComparer.OrdinalIgnoreCase) &&
                                                     rkeyTempValueSubKeyNames.Contains("001f65d0", StringComparer.OrdinalIgnoreCase))
                                                 {
-                                                    sOOFDGUID = GetUnicodeStringFromBinaryValue("001f65d0", rkeyTemp);
-                                                    if (string.Compare(sOOFDGUID, "Delegate", true) == 0)
+                                                    sType = GetUnicodeStringFromBinaryValue("001f65d0", rkeyTemp);
+                                                    if (string.Compare(sType, "Delegate", true) == 0)
                                                     {
                                                         //Get Record Key
                                                         sRecordKey = GetHexStringFromBinaryValue("01020fff", rkeyTemp);
                                                         //Get Service UID
-                                                        sRuleFlags = GetHexStringFromBinaryValue("01023d0c", rkeyTemp);
+                                                        sMailboxUIDHex = GetHexStringFromBinaryValue("01023d0c", rkeyTemp);
                                                         //Check if "RecordKey" is equal to the StoreID of the folder's store.
-                                                        if (!string.IsNullOrEmpty(sRecordKey) && !string.IsNullOrEmpty(sRuleFlags) && string.Compare(sRecordKey, oStore.StoreID, true) == 0)
+                                                        if (!string.IsNullOrEmpty(sRecordKey) && !string.IsNullOrEmpty(sMailboxUIDHex) && string.Compare(sRecordKey, oStore.StoreID, true) == 0)
                                                         {
 
-                                                            sAutoReplyEnabled = GetUnicodeStringFromBinaryValue("001f3001", rkeyTemp);
-                                                            if (!string.IsNullOrEmpty(sAutoReplyEnabled))
+                                                            sMailboxName = GetUnicodeStringFromBinaryValue("001f3001", rkeyTemp);
+                                                            if (!string.IsNullOrEmpty(sMailboxName))
                                                             {
                                                                 //Get Signature Name
                                                                 String sTempSigName = GetUnicodeStringFromBinaryValue(sSigValueName, rkeyTemp);
@@ -299,7 +299,7 @@ namespace RightFrom
                                                                                     rkeyServiceUIDValueSubKeyNames.Contains("Delivery Store EntryID", StringComparer.OrdinalIgnoreCase))
                                                                                 {
                                                                                     String sServiceUIDHexString = GetHexStringFromBinaryValue("Service UID", rkeyServiceUID);
-                                                                                    if (string.Compare(sServiceUIDHexString, sRuleFlags, true) == 0)
+                                                                                    if (string.Compare(sServiceUIDHexString, sMailboxUIDHex, true) == 0)
                                                                                     {
                                                                                         String sDisplayName = (String)rkeyServiceUID.GetValue("Account Name", String.Empty);
                                                                                         if (!string.IsNullOrEmpty(sDisplayName))

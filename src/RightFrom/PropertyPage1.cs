@@ -99,16 +99,16 @@ namespace RightFrom
             }
         }
         //*****************************************
-        private void WriteSig(RegistryKey rk, string SigValue, string SigName)
+        private void WriteSig(RegistryKey rk, string SigName, string SigValueName)
         {
-            if (String.Compare(SigValue, PropertyPage1.sNone, true) == 0)
+            if (String.Compare(SigName, PropertyPage1.sNone, true) == 0)
             {
                 // If user selects '(none)' from combo
-                SigValue = String.Empty;
+                SigName = String.Empty;
             }
 
-            byte[] rkValue = Encoding.Unicode.GetBytes(SigValue + '\0');
-            rk.SetValue(SigName, rkValue, RegistryValueKind.Binary);
+            byte[] rkValue = Encoding.Unicode.GetBytes(SigName + '\0');
+            rk.SetValue(SigValueName, rkValue, RegistryValueKind.Binary);
         }
         //*****************************************
 
@@ -222,7 +222,7 @@ namespace RightFrom
                 {
                     // There are maultiple accounts,
                     // so check if account name is in the combo
-                    string ssStam = "(" + ListViewAccountMailboxes.SelectedItems[0].Text + ")";
+                    string sAccountSuffix = "(" + ListViewAccountMailboxes.SelectedItems[0].Text + ")";
                     if (sigFiles != null)
                     {
                         foreach (string s in sigFiles)
@@ -235,7 +235,7 @@ namespace RightFrom
                                 string name = fi.Name;
                                 name = name.Substring(0, name.Length - 4); // remove .txt
                                 // so check if file name contains user/acont name, or file belongs to account or not
-                                if ((name.EndsWith(ssStam)))
+                                if ((name.EndsWith(sAccountSuffix)))
                                 {
                                     comboBox1.Items.Add(name);
                                     comboBox2.Items.Add(name);
@@ -301,11 +301,11 @@ namespace RightFrom
 
                     if (rsubkey != null)
                     {
-                        string deleageUID = null;
+                        string recordKey = null;
                         string mailboxUIDHex = null;
-                        string bType;
-                        string sDefaultAccount = PropertyPage1.sNone;
-                        string sReplyForwardAccount = PropertyPage1.sNone;
+                        string sType;
+                        string sNewSignature = PropertyPage1.sNone;
+                        string sReplyForwardSignature = PropertyPage1.sNone;
 
                         string[] names = rsubkey.GetValueNames();
                         if (names != null)
@@ -317,16 +317,16 @@ namespace RightFrom
                                     names.Contains("01023d0c", StringComparer.OrdinalIgnoreCase) &&
                                     names.Contains("001f65d0", StringComparer.OrdinalIgnoreCase))
                                 {
-                                    bType = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue("001f65d0", rsubkey);
+                                    sType = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue("001f65d0", rsubkey);
 
-                                    if (string.Compare(bType, "Delegate", true) == 0)
+                                    if (string.Compare(sType, "Delegate", true) == 0)
                                     {
-                                        deleageUID = AddinModule.CurrentInstance.GetHexStringFromBinaryValue("01020fff", rsubkey);
+                                        recordKey = AddinModule.CurrentInstance.GetHexStringFromBinaryValue("01020fff", rsubkey);
                                         mailboxUIDHex = AddinModule.CurrentInstance.GetHexStringFromBinaryValue("01023d0c", rsubkey);
-                                        if (!String.IsNullOrEmpty(deleageUID) && !String.IsNullOrEmpty(mailboxUIDHex))
+                                        if (!String.IsNullOrEmpty(recordKey) && !String.IsNullOrEmpty(mailboxUIDHex))
                                         {
-                                            string account_name = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue("001f3001", rsubkey);
-                                            if (!String.IsNullOrEmpty(account_name))
+                                            string mailbox_name = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue("001f3001", rsubkey);
+                                            if (!String.IsNullOrEmpty(mailbox_name))
                                             {
                                                 bool bFound = false;
                                                 foreach (string UID in UIDs)
@@ -349,50 +349,49 @@ namespace RightFrom
                                                                     names2.Contains("Account Name", StringComparer.OrdinalIgnoreCase))
                                                                 {
                                                                     // matching UID?
-                                                                    string temp = AddinModule.CurrentInstance.GetHexStringFromBinaryValue("Service UID", rkey_UIDs2);
-                                                                    //'temp' contains val of "Service UID"
+                                                                    string serviceUIDHex = AddinModule.CurrentInstance.GetHexStringFromBinaryValue("Service UID", rkey_UIDs2);
                                                                     //'mailboxUIDHex' contains val of "01023d0c"
-                                                                    if (String.Compare(temp, mailboxUIDHex, true) == 0)
+                                                                    if (String.Compare(serviceUIDHex, mailboxUIDHex, true) == 0)
                                                                     {
                                                                         string account_name2 = (string)rkey_UIDs2.GetValue("Account Name", String.Empty);
 
-                                                                        sDefaultAccount = PropertyPage1.sNone;
-                                                                        sReplyForwardAccount = PropertyPage1.sNone;
+                                                                        sNewSignature = PropertyPage1.sNone;
+                                                                        sReplyForwardSignature = PropertyPage1.sNone;
 
                                                                         if (names2.Contains(PropertyPage1.sNS, StringComparer.OrdinalIgnoreCase))
-                                                                            sDefaultAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sNS, rkey_UIDs2);
+                                                                            sNewSignature = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sNS, rkey_UIDs2);
 
                                                                         if (names2.Contains(PropertyPage1.sRFS, StringComparer.OrdinalIgnoreCase))
-                                                                            sReplyForwardAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sRFS, rkey_UIDs2);
+                                                                            sReplyForwardSignature = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sRFS, rkey_UIDs2);
 
                                                                         sli1 = account_name2 + divider +
-                                                                        sDefaultAccount + divider +
-                                                                        sReplyForwardAccount + divider + account_name2;
+                                                                        sNewSignature + divider +
+                                                                        sReplyForwardSignature + divider + account_name2;
                                                                         // defaults
 
-                                                                        sDefaultAccount = PropertyPage1.sNone;
-                                                                        sReplyForwardAccount = PropertyPage1.sNone;
+                                                                        sNewSignature = PropertyPage1.sNone;
+                                                                        sReplyForwardSignature = PropertyPage1.sNone;
 
                                                                         if (names.Contains(PropertyPage1.sNS, StringComparer.OrdinalIgnoreCase))
                                                                         {
-                                                                            sDefaultAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sNS, rsubkey);
-                                                                            if (string.IsNullOrEmpty(sDefaultAccount))
-                                                                                sDefaultAccount = PropertyPage1.sNone;
+                                                                            sNewSignature = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sNS, rsubkey);
+                                                                            if (string.IsNullOrEmpty(sNewSignature))
+                                                                                sNewSignature = PropertyPage1.sNone;
                                                                         }
 
                                                                         if (names.Contains(PropertyPage1.sRFS, StringComparer.OrdinalIgnoreCase))
                                                                         {
-                                                                            sReplyForwardAccount = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sRFS, rsubkey);
-                                                                            if (string.IsNullOrEmpty(sReplyForwardAccount))
-                                                                                sReplyForwardAccount = PropertyPage1.sNone;
+                                                                            sReplyForwardSignature = AddinModule.CurrentInstance.GetUnicodeStringFromBinaryValue(PropertyPage1.sRFS, rsubkey);
+                                                                            if (string.IsNullOrEmpty(sReplyForwardSignature))
+                                                                                sReplyForwardSignature = PropertyPage1.sNone;
                                                                         }
 
                                                                         bFound = true;
 
-                                                                        sli2 = account_name + divider +
+                                                                        sli2 = mailbox_name + divider +
                                                                             subkeyName + divider
-                                                                            + sDefaultAccount + divider
-                                                                            + sReplyForwardAccount + divider +
+                                                                            + sNewSignature + divider
+                                                                            + sReplyForwardSignature + divider +
                                                                             account_name2;
 
                                                                         // now sli1 and sli2 are populated with account info
