@@ -33,12 +33,11 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 	}
 
-	public class _NameSpace
+	public class NameSpace
 	{
 		public String CurrentProfileName { get; set; } = String.Empty;
 		public Accounts Accounts { get; } = new Accounts();
 	}
-	public class NameSpace : _NameSpace { }
 
 	public class OutlookCollection<T>
 	{

@@ -106,16 +106,12 @@ namespace RightFrom
 			Outlook.Inspector oInspector = (Outlook.Inspector)inspector;
 			if (oInspector != null)
 			{
-				Object oItem = oInspector.CurrentItem;
-				Outlook.MailItem oMailItem = oItem as Outlook.MailItem;
+				Outlook.MailItem oMailItem = oInspector.CurrentItem as Outlook.MailItem;
 				if (oMailItem != null)
 				{
-					if (oMailItem != null)
+					if (string.IsNullOrEmpty(oMailItem.EntryID) && !oMailItem.Sent)
 					{
-						if (string.IsNullOrEmpty(oMailItem.EntryID) && !oMailItem.Sent)
-						{
-							SendMessage((int)uModifyEmail);
-						}
+						SendMessage((int)uModifyEmail);
 					}
 				}
 			}
@@ -152,47 +148,44 @@ namespace RightFrom
 			Outlook.MailItem oMailItem = itemObject as Outlook.MailItem;
 			if (oMailItem != null)
 			{
-				if (oMailItem != null)
+				if (string.IsNullOrEmpty(oMailItem.EntryID) && !oMailItem.Sent)
 				{
-					if (string.IsNullOrEmpty(oMailItem.EntryID) && !oMailItem.Sent)
+					Outlook.Account oAccount = oMailItem.SendUsingAccount;
+					if (oAccount != null)
 					{
-						Outlook.Account oAccount = oMailItem.SendUsingAccount;
-						if (oAccount != null)
+						Outlook.Explorer oExplorer = null;
+						Outlook.MAPIFolder oFolder = null;
+						try
 						{
-							Outlook.Explorer oExplorer = null;
-							Outlook.MAPIFolder oFolder = null;
-							try
-							{
-								oExplorer = OutlookApp.ActiveExplorer();
-								oFolder = oExplorer.CurrentFolder;
-							}
-							catch { }
-							String sSigName, sSentOnBehalfOfName, sDefaultSigName;
-							if (GetFrom(oFolder, sRFS, oAccount.DisplayName, out sSigName, out sSentOnBehalfOfName, out sDefaultSigName))
-							{
-								String sSub = oMailItem.Subject;
-								if (!sSub.Contains("RightFrom DEMO VERSION"))
-								{
-									oMailItem.Subject = "RightFrom DEMO VERSION " + sSub;
-								}
-								RemoveSenderFromRecipients(oMailItem, sSentOnBehalfOfName);
-								if (!string.IsNullOrEmpty(sSigName))
-								{
-									Outlook.OlBodyFormat oOlBodyFormat = oMailItem.BodyFormat;
-									Word.Document oWordDoc = null;
-									try
-									{
-										oWordDoc = oExplorer.ActiveInlineResponseWordEditor as Word.Document;
-									}
-									catch { }
-									ReplaceSig(oWordDoc, sSigName, true);
-									oMailItem.BodyFormat = oOlBodyFormat;
-								}
-							}
-							if (oFolder != null && Marshal.IsComObject(oFolder)) Marshal.ReleaseComObject(oFolder);
-							if (oExplorer != null && Marshal.IsComObject(oExplorer)) Marshal.ReleaseComObject(oExplorer);
-							if (Marshal.IsComObject(oAccount)) Marshal.ReleaseComObject(oAccount);
+							oExplorer = OutlookApp.ActiveExplorer();
+							oFolder = oExplorer.CurrentFolder;
 						}
+						catch { }
+						String sSigName, sSentOnBehalfOfName, sDefaultSigName;
+						if (GetFrom(oFolder, sRFS, oAccount.DisplayName, out sSigName, out sSentOnBehalfOfName, out sDefaultSigName))
+						{
+							String sSub = oMailItem.Subject;
+							if (!sSub.Contains("RightFrom DEMO VERSION"))
+							{
+								oMailItem.Subject = "RightFrom DEMO VERSION " + sSub;
+							}
+							RemoveSenderFromRecipients(oMailItem, sSentOnBehalfOfName);
+							if (!string.IsNullOrEmpty(sSigName))
+							{
+								Outlook.OlBodyFormat oOlBodyFormat = oMailItem.BodyFormat;
+								Word.Document oWordDoc = null;
+								try
+								{
+									oWordDoc = oExplorer.ActiveInlineResponseWordEditor as Word.Document;
+								}
+								catch { }
+								ReplaceSig(oWordDoc, sSigName, true);
+								oMailItem.BodyFormat = oOlBodyFormat;
+							}
+						}
+						if (oFolder != null && Marshal.IsComObject(oFolder)) Marshal.ReleaseComObject(oFolder);
+						if (oExplorer != null && Marshal.IsComObject(oExplorer)) Marshal.ReleaseComObject(oExplorer);
+						if (Marshal.IsComObject(oAccount)) Marshal.ReleaseComObject(oAccount);
 					}
 				}
 			}
@@ -248,12 +241,10 @@ namespace RightFrom
 								String subkey = subKeys[i];
 								if (string.Compare(subkey, "9375CFF0413111d3B88A00104B2A6676", true) != 0)
 								{
-									String sData = String.Empty;
 									String sRecordKey;
 									String sMailboxUIDHex;
 									String sType;
 									String sMailboxName;
-									rkeyTemp = null;
 									rkeyTemp = rkey1.OpenSubKey(subkey);
 									if (rkeyTemp != null)
 									{

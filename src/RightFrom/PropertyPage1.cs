@@ -20,7 +20,7 @@ namespace RightFrom
         private static readonly RegistryKey rkey937 = AddinModule.CurrentInstance.rkey937;
 
         private static string DefaultAccountDisplayName =
-            (((Microsoft.Office.Interop.Outlook._NameSpace)(AddinModule.CurrentInstance.oNS)).Accounts)[1].DisplayName;
+            AddinModule.CurrentInstance.oNS.Accounts[1].DisplayName;
 
         private static readonly string sSignaturesFolder =
             AddinModule.CurrentInstance.sSignaturesFolder;
@@ -279,8 +279,6 @@ namespace RightFrom
         {
             List<string> subkeyNamesListAccounts = new List<string>();
 
-            int ii = 0;
-
             // get UIDs
             string[] UIDs = rkey937.GetSubKeyNames();
             string[] subkeyNames = rkey1.GetSubKeyNames();
@@ -411,7 +409,6 @@ namespace RightFrom
 
                                                 if (!subkeyNamesListDelegates.Contains(sli2, StringComparer.OrdinalIgnoreCase))
                                                 {
-                                                    ii += 1;
                                                     subkeyNamesListDelegates.Add(sli2);
                                                 }
                                             }
@@ -625,10 +622,7 @@ namespace RightFrom
                 {
                     if (intLastSelectedItemsCount < 1)
                     {
-                        if (lv.Items.Count > 0)
-                        {
-                            lvi = lv.Items[lv.Items.Count - 1];
-                        }
+                        lvi = lv.Items[lv.Items.Count - 1];
                     }
                     else
                     {
